@@ -141,7 +141,7 @@ public static class Scenes
 		hud.comboMinColor = Color.white;
 		hud.comboMaxColor = new Color(1f, 0f, 0f, 1f);
 		GameObject pause = Button("Pause", hud.NGUI_Pause, hud.hudPanel).gameObject;
-		Box(pause, new Vector3(4f, 3.5f, -9f), new Vector3(1f, 1f, 0.1f), GuiLayer);
+		Box(Place(pause, new Vector3(4f, 3.5f, -9f), null), new Vector3(1f, 1f, 0.1f), GuiLayer);
 
 		hud.soundOn = Button("SoundOn", hud.NGUI_SoundOn, hud.gamePanel);
 		hud.soundOff = Button("SoundOff", hud.NGUI_SoundOff, hud.gamePanel);
@@ -215,12 +215,11 @@ public static class Scenes
 	/// <summary>An object with a box collider on the given layer; layer -1 gives no collider.</summary>
 	private static GameObject Box(string name, Vector3 position, Vector3 size, int layer, GameObject parent)
 	{
-		return Box(Place(new GameObject(name), position, parent), position, size, layer);
+		return Box(Place(new GameObject(name), position, parent), size, layer);
 	}
 
-	private static GameObject Box(GameObject go, Vector3 position, Vector3 size, int layer)
+	private static GameObject Box(GameObject go, Vector3 size, int layer)
 	{
-		go.transform.position = position;
 		go.transform.localScale = size;
 		if (layer >= 0)
 		{

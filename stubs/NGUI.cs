@@ -50,8 +50,7 @@ public class UITweener : MonoBehaviour
 
 	private void Update()
 	{
-		factor += (forward ? 1f : -1f) * Time.unscaledDeltaTime / duration;
-		factor = Mathf.Max(0f, Mathf.Min(1f, factor));
+		factor = Mathf.Clamp01(factor + (forward ? 1f : -1f) * Time.unscaledDeltaTime / duration);
 		if (factor != (forward ? 1f : 0f))
 			return;
 

@@ -7,12 +7,13 @@ public class GameTests
 {
 	private GameLogic logic;
 	private GameHUD hud;
+	private GooglePlayGames.PlayGamesPlatform platform;
 
 	// Opens the game and waits out the camera's move, after which the round starts.
 	private void OpenGame()
 	{
 		Play.Open("Game");
-		Play.SignIn();
+		platform = Play.SignIn();
 		Program.Wait(1.2f);
 		logic = Play.Find<GameLogic>();
 		hud = Play.Find<GameHUD>();
@@ -93,7 +94,7 @@ public class GameTests
 			Program.Wait(1.6f);
 		});
 		Assert.Equal(2, PlayerData.GetBestResult());
-		Assert.Equal(2, ((GooglePlayGames.PlayGamesPlatform)Social.Active).scores["SCORES_LEADERBOARD_ID"]);
+		Assert.Equal(2, platform.scores["SCORES_LEADERBOARD_ID"]);
 		Assert.True(hud.resultPanel.activeInHierarchy);
 		Assert.Equal("2", hud.scoresResult.text);
 		Assert.Equal("2", hud.bestScoresResult.text);
@@ -152,7 +153,6 @@ public class GameTests
 	public void TheComboIsCappedAndCombosAndGamesRunUnlockAchievements()
 	{
 		OpenGame();
-		GooglePlayGames.PlayGamesPlatform platform = (GooglePlayGames.PlayGamesPlatform)Social.Active;
 		for (int i = 0; i < logic.maxCombo + 2; i++)
 			logic.Catch();
 		Assert.Equal(logic.maxCombo, logic.Combo);

@@ -98,7 +98,7 @@ namespace UnityEngine
 
 		public static Color Lerp(Color from, Color to, float t)
 		{
-			t = Mathf.Max(0f, Mathf.Min(1f, t));
+			t = Mathf.Clamp01(t);
 			return new Color(from.r + (to.r - from.r) * t, from.g + (to.g - from.g) * t,
 				from.b + (to.b - from.b) * t, from.a + (to.a - from.a) * t);
 		}
@@ -169,6 +169,11 @@ namespace UnityEngine
 		public static float Max(float a, float b)
 		{
 			return Math.Max(a, b);
+		}
+
+		public static float Clamp01(float value)
+		{
+			return Math.Max(0f, Math.Min(1f, value));
 		}
 	}
 

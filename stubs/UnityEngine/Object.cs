@@ -32,8 +32,11 @@ namespace UnityEngine
 		{
 			List<T> found = new List<T>();
 			foreach (GameObject go in PlayerLoop.objects)
-				if (go.activeInHierarchy && go.GetComponent<T>() != null)
-					found.Add(go.GetComponent<T>());
+			{
+				T component = go.GetComponent<T>();
+				if (go.activeInHierarchy && component != null)
+					found.Add(component);
+			}
 			return found.ToArray();
 		}
 

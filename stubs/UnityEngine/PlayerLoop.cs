@@ -135,9 +135,9 @@ namespace UnityEngine
 			foreach (Collider trigger in colliders.Where(c => c.isTrigger))
 				foreach (Collider other in colliders)
 				{
-					Tuple<Collider, Collider> pair = Tuple.Create(trigger, other);
 					if (other == trigger || other.GetComponent<Rigidbody>() == null || !trigger.Overlaps(other))
 						continue;
+					Tuple<Collider, Collider> pair = Tuple.Create(trigger, other);
 					now.Add(pair);
 					if (!touching.Contains(pair))
 						trigger.gameObject.SendMessage("OnTriggerEnter", other);

@@ -25,12 +25,13 @@ namespace UnityEngine
 {
 	public static class Social
 	{
+		private static readonly ISocialPlatform none = new NoPlatform();
 		private static ISocialPlatform active;
 
 		/// <summary>Until a platform is activated, the local user is not signed in and nothing is reported.</summary>
 		public static ISocialPlatform Active
 		{
-			get { return active ?? new NoPlatform(); }
+			get { return active ?? none; }
 			set { active = value; }
 		}
 
