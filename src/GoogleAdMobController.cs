@@ -80,7 +80,7 @@ public class GoogleAdMobController
 	private void BannerLoad(AdRequest request)
 	{
 		// Detaches handlers from the replaced banner so its events no longer reach this
-		// controller.
+		// controller, and destroys its native view so it can't stay on screen.
 		if(banner != null)
 		{
 			banner.AdLoaded -= BannerHandleAdLoaded;
@@ -89,6 +89,7 @@ public class GoogleAdMobController
 			banner.AdClosing -= BannerHandleAdClosing;
 			banner.AdClosed -= BannerHandleAdClosed;
 			banner.AdLeftApplication -= BannerHandleAdLeftApplication;
+			banner.Destroy();
 		}
 		
 		banner = new BannerView(bannerAdID, AdSize.Banner, AdPosition.Bottom);
@@ -139,6 +140,7 @@ public class GoogleAdMobController
 			return;
 		
 		banner.Destroy();
+		banner = null;
 	}
 	
 	private void BannerHandleAdLeftApplication(object sender, EventArgs e)
@@ -197,6 +199,7 @@ public class GoogleAdMobController
 			interstitial.AdClosing -= InterstitialHandleAdClosing;
 			interstitial.AdClosed -= InterstitialHandleAdClosed;
 			interstitial.AdLeftApplication -= InterstitialHandleAdLeftApplication;
+			interstitial.Destroy();
 		}
 
         interstitial = new InterstitialAd(interstitialAdID);
@@ -233,6 +236,7 @@ public class GoogleAdMobController
 			return;
 		
 		interstitial.Destroy();
+		interstitial = null;
 	}
 
 	private void InterstitialHandleAdLeftApplication(object sender, EventArgs e)

@@ -15,10 +15,13 @@ public class MainHUD : MonoBehaviour {
 		// first run the default is now, so the span is negative and the count stays 0.
 		System.DateTime lastRunGameTime = System.DateTime.Parse(PlayerData.GetLastRunGameTime());
 		System.TimeSpan timeSpan = System.DateTime.Today - lastRunGameTime;
-		// Counts only if the last run was before today and less than 10 days ago. A last run
-		// yesterday at 23:00 gives 1 hour, so it counts. Same-day runs give a negative span.
-		if (timeSpan.Ticks > 0 && timeSpan.Ticks < (long)System.TimeSpan.TicksPerDay * 10L) {
+		// Counts only if the last run was yesterday; a run on an earlier day breaks the streak. A
+		// last run yesterday at 23:00 gives 1 hour, so it counts. Same-day runs give a negative span.
+		if (timeSpan.Ticks > 0 && timeSpan.Ticks <= System.TimeSpan.TicksPerDay) {
 			PlayerData.SetDaysInARow(PlayerData.GetDaysInARow() + 1);
+		}
+		else if (timeSpan.Ticks > System.TimeSpan.TicksPerDay) {
+			PlayerData.SetDaysInARow(0);
 		}
 
 		PlayerData.SetLastRunGameTime(System.DateTime.Now.ToString());

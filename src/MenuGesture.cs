@@ -37,7 +37,7 @@ public class MenuGesture : MonoBehaviour {
 		// Turns a layer index into its mask bit: layer 8 gives 256. The default mask of -1 has
 		// every bit set, so every layer passes.
 		int bitToTest = (1 << obj.layer);
-		if ((layerMask.value & bitToTest) > 0) {
+		if ((layerMask.value & bitToTest) != 0) {
 			return true;
 		}
 		return false;

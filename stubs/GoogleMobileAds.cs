@@ -70,7 +70,7 @@ namespace GoogleMobileAds.Api
 			});
 		}
 
-		public void Destroy()
+		public virtual void Destroy()
 		{
 			loaded = false;
 		}
@@ -104,6 +104,12 @@ namespace GoogleMobileAds.Api
 		public void Hide()
 		{
 			Console.WriteLine("[ads] banner hidden");
+		}
+
+		public override void Destroy()
+		{
+			base.Destroy();
+			Console.WriteLine("[ads] banner destroyed");
 		}
 	}
 

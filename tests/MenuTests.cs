@@ -18,13 +18,15 @@ public class MenuTests
 	}
 
 	[Theory]
-	[InlineData(-1, 1)]
-	[InlineData(1, 0)]
-	[InlineData(-240, 0)]
-	public void MainCountsADayStreakOnlyForARunOnAnEarlierDayWithinTen(int hoursFromToday, int days)
+	[InlineData(0, -1, 1)]
+	[InlineData(0, 1, 0)]
+	[InlineData(0, -25, 0)]
+	[InlineData(3, -241, 0)]
+	public void MainCountsADayStreakOnlyForARunYesterdayAndEndsItAfterAGap(int streak, int hoursFromToday, int days)
 	{
 		Play.Open("Main");
 		GooglePlayGames.PlayGamesPlatform platform = Play.SignIn();
+		PlayerData.SetDaysInARow(streak);
 		PlayerData.SetLastRunGameTime(DateTime.Today.AddHours(hoursFromToday).ToString());
 		Program.Wait(Program.FrameTime);
 

@@ -10,7 +10,7 @@ public class PluginTests
 		Play.Open("Preloader");
 		GoogleAdMobController ads = new GoogleAdMobController();
 		ads.Initialize(false);
-		ads.BannerShow();
+		Assert.Contains("banner destroyed", Play.Output(ads.BannerShow));
 		Assert.Equal(string.Empty, Play.Output(() => ads.InterstitialShow()));
 		Assert.Contains("banner shown", Play.Output(() => Program.Wait(Program.FrameTime)));
 		ads.BannerHide();
