@@ -20,8 +20,7 @@ public class MenuTests
 	[Theory]
 	[InlineData(0, -1, 1)]
 	[InlineData(0, 1, 0)]
-	[InlineData(0, -25, 0)]
-	[InlineData(3, -241, 0)]
+	[InlineData(3, -25, 0)]
 	public void MainCountsADayStreakOnlyForARunYesterdayAndEndsItAfterAGap(int streak, int hoursFromToday, int days)
 	{
 		Play.Open("Main");
