@@ -1,10 +1,5 @@
 public class GooglePluginsInit_Test : UnityEngine.MonoBehaviour
 {
-    public GooglePluginsInit_Test()
-    {
-        return;
-    }
-
     /// <summary>
     /// Analytics is initialized before the preloading screen is logged, so the log call follows its
     /// own controller's setup.
@@ -16,11 +11,9 @@ public class GooglePluginsInit_Test : UnityEngine.MonoBehaviour
         GoogleAdMobController.Instance.Initialize(false);
         GoogleAnalyticsController.Instance.LogPreloadingScreen();
         SocialController.Instance.Initialize(false);
-        return;
     }
 
     private void Update()
     {
-        return;
     }
 }
