@@ -4,7 +4,7 @@ using System.Collections;
 public class PreloaderHUD : MonoBehaviour {
 
 	private bool isSocialLoaded = false;
-	private bool isAdlLoaded = false;
+	private bool isAdLoaded = false;
 	
 	// Use this for initialization
 	IEnumerator Start () {
@@ -34,7 +34,7 @@ public class PreloaderHUD : MonoBehaviour {
 	
 	private void GoogleAdMobController_OnInitializeComplete () {
 		GoogleAdMobController.Instance.OnInitializeComplete -= GoogleAdMobController_OnInitializeComplete;
-		isAdlLoaded = true;
+		isAdLoaded = true;
 		
 		LoadMain();
 	}
@@ -46,7 +46,7 @@ public class PreloaderHUD : MonoBehaviour {
 
 	private void LoadMain () {
 		// Called after each callback. Main loads only once both flags are set, in either order.
-		if (!isSocialLoaded || !isAdlLoaded) {
+		if (!isSocialLoaded || !isAdLoaded) {
 			return;
 		}
 
