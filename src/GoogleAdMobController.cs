@@ -10,8 +10,8 @@ public class GoogleAdMobController
 {
 	private static GoogleAdMobController _instance;
 	
-	private GoogleMobileAds.Api.BannerView banner;
-	private GoogleMobileAds.Api.InterstitialAd interstitial;
+	private BannerView banner;
+	private InterstitialAd interstitial;
 
 	private bool isBannerLoadComplete;
 	private bool isIntersitialLoadComplete;
