@@ -82,7 +82,7 @@ public static class Program
 				Physics.Raycast(camera.ScreenPointToRay(new Vector3(x, y, 0f)), out hit, Mathf.Infinity, -1);
 		MenuGesture gesture = UnityEngine.Object.FindObjectOfType<MenuGesture>();
 		if (gesture != null)
-			gesture.gameObject.SendMessage("OnTap", new TapGesture { Raycast = new GestureRaycast { Hit3D = hit } });
+			gesture.gameObject.SendMessage("OnTap", new TapGesture { Raycast = new ScreenRaycastData { Hit3D = hit } });
 	}
 
 	public static void Show()

@@ -3,10 +3,10 @@ using UnityEngine;
 
 public class TapGesture
 {
-	public GestureRaycast Raycast;
+	public ScreenRaycastData Raycast;
 }
 
-public struct GestureRaycast
+public struct ScreenRaycastData
 {
 	public RaycastHit Hit3D;
 }
